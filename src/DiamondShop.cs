@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Soomla.Store;
+using vStore = Soomla.Store.vStore;
 using Soomla;
 
 

@@ -61,7 +61,7 @@ public class TargetRaycast : MonoBehaviour {
 			if (rHit.transform.tag == "AI" && !Player.isdead && rHit.transform.tag !="skull") {
 				rTextLife.text = rHit.transform.GetComponent<AI> ().RealLife.ToString()+"%";
 				rNameLife.text = rHit.transform.GetComponent<AI> ().nameBarco.ToString();
-				rPhoton.sprite = rHit.transform.GetComponent<AI> ().w0;
+				rPhoton.sprite = rHit.transform.GetComponent<AI> ().Icon;
 					BarLife.size = rHit.transform.GetComponent<AI> ().lifeBarco;
 				CurrentBoatType = rHit.transform.GetComponent<AI> ().typeBarco;
 				Color y = Color.yellow;

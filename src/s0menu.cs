@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using Soomla.Store;
+using vStore = Soomla.Store.vStore;
 using Soomla;
 
 

@@ -1,0 +1,23 @@
+// The tests' one helper: each test starts from the engine's first state, empty PlayerPrefs and the
+// scripts' statics cleared, then loads a scene through the host's builders, runs seconds and presses.
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class Play
+{
+    protected Play()
+    {
+        Engine.Reset();
+        foreach (FieldInfo f in typeof(MainMenu).Assembly.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)).Where(f => !f.IsLiteral && !f.IsInitOnly))
+            f.SetValue(null, f.FieldType.IsValueType ? System.Activator.CreateInstance(f.FieldType) : null);
+    }
+
+    protected static void Load(string scene) { Host.Start(scene); }
+    protected static void Wait(float seconds) { Host.Wait(seconds); }
+    protected static void Press(string target, int? number = null) { Host.Press(target, number); }
+    protected static T Find<T>() where T : Object { return Object.FindObjectOfType<T>(); }
+}
