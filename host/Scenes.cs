@@ -15,6 +15,9 @@ public static partial class Scenes
         Add("Banner", () => Make<admob>("admob"));
         Add("Credits", () => Make<credits>("credits"));
         Add("Menu", Menu);
+        Add("h1z1", H1z1);
+        Add("Game", () => Game(true));
+        Add("GameFase2", () => Game(false));
     }
 
     static void Add(string name, Action build) { Engine.Builders[name] = () => { build(); Fill(); }; }
@@ -34,6 +37,16 @@ public static partial class Scenes
     {
         var menu = Make<MainMenu>("MainMenu");
         menu.EmblemSprites = Art<Sprite>("MainMenu.EmblemSprites", 6);
+        var level = Make<LevelDisplay>("LevelDisplay");
+        level.ismenu = true;
+        level.nextLvl = new[] { 0, 100, 250, 500, 800, 800 };
+        Make<upgrade>("upgrade").Prices = new[] { 1, 2, 3, 4, 5 };
+        var quests = Make<quest>("quest");
+        quests.xpQuest = new[] { 50, 100, 150, 300, 250 };
+        quests.QuestIncomplete = Enumerable.Range(0, 5).Select(i => Make<Text>("quest.QuestIncomplete[" + i + "]")).ToArray();
+        quests.QuestCompleted = Enumerable.Range(0, 5).Select(i => Make<Text>("quest.QuestCompleted[" + i + "]")).ToArray();
+        foreach (Text done in quests.QuestCompleted) done.enabled = false;
+        Make<DiamondShop>("DiamondShop");
     }
 
     static void Fill()

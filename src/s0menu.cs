@@ -132,7 +132,7 @@ public class s0menu : MonoBehaviour
 		}
 		Cash.text = cash.ToString();
 
-		for (int i = 0; i < price.Length; i++) {	 
+		for (int i = 0; i < price.Length; i++) if (i == selected) {	 
 			string otherKey = "GUN_"+ i.ToString();
 			if(!PlayerPrefs.HasKey(otherKey)){
 				priceGUN.text = price[i].ToString();

@@ -1,5 +1,6 @@
 // The tests' one helper: each test starts from the engine's first state, empty PlayerPrefs and the
-// scripts' statics cleared, then loads a scene through the host's builders, runs seconds and presses.
+// scripts' statics at their first values, then loads a scene through the host's builders, runs seconds and presses.
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -9,11 +10,14 @@ using Xunit;
 
 public abstract class Play
 {
+    static readonly Dictionary<FieldInfo, object> First = typeof(MainMenu).Assembly.GetTypes()
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
+
     protected Play()
     {
         Engine.Reset();
-        foreach (FieldInfo f in typeof(MainMenu).Assembly.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)).Where(f => !f.IsLiteral && !f.IsInitOnly))
-            f.SetValue(null, f.FieldType.IsValueType ? System.Activator.CreateInstance(f.FieldType) : null);
+        foreach (var f in First) f.Key.SetValue(null, f.Value);
     }
 
     protected static void Load(string scene) { Host.Start(scene); }
