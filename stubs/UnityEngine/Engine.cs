@@ -423,7 +423,7 @@ namespace UnityEngine
         {
             var map = new Dictionary<Object, Object>();
             GameObject copy = CopyTree(source, map);
-            foreach (var pair in map.Where(p => p.Key is Component).ToList())
+            foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)).ToList())
                 CopyFields((Component)pair.Key, (Component)pair.Value, map);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
