@@ -66,6 +66,7 @@ public static partial class Scenes
         info.perfil = Art<Sprite>("Info.perfil", 5);
         info.Star = Enumerable.Range(0, 4).Select(i => Make<Image>("Info.Star[" + i + "]")).ToArray();
         foreach (MonoBehaviour hud in new MonoBehaviour[] { player, turret, sight, info }) TagUI(hud);
+        foreach (Image star in info.Star.Concat(new[] { sight.Star, sight.Star2, sight.Star3 })) star.enabled = false;
 
         var dpad = new GameObject("Dpad");
         dpad.AddComponent<Canvas>();
@@ -144,8 +145,9 @@ public static partial class Scenes
         GameObject effect = Engine.Prefab(new GameObject(name));
         if (sound)
         {
-            effect.AddComponent<AudioSource>();
-            effect.AddComponent<wHit>().clip = new AudioClip { name = name + ".clip" };
+            var hit = effect.AddComponent<wHit>();
+            hit.Source = effect.AddComponent<AudioSource>();
+            hit.clip = new AudioClip { name = name + ".clip" };
         }
         else if (oneFrame) effect.AddComponent<Destriy>();
         else effect.AddComponent<TimedSelfDestruct>();

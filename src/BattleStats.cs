@@ -52,7 +52,7 @@ public class BattleStats : MonoBehaviour {
 		if (PlayerPrefs.HasKey("lvl"))
 			Level = PlayerPrefs.GetInt("lvl");
 		else
-			PlayerPrefs.SetInt("lvl", 1);
+			PlayerPrefs.SetInt("lvl", Level = 1);
 
 		if (PlayerPrefs.HasKey("xp"))
 			xp = PlayerPrefs.GetInt("xp");
@@ -274,7 +274,7 @@ public class BattleStats : MonoBehaviour {
 			// spends 8). It stops once stored xp reaches 800.
 			if (hKill > 10 - buff - Difficulty && PlayerPrefs.GetInt("xp") < 800 && TimeDelay > 6)
 			{
-				xp++;
+				xp = PlayerPrefs.GetInt("xp") + 1;
 				ExtraXp++;
 				XpGainText.enabled = true;
 				XpGainText.text = "+" + ExtraXp.ToString() + "XP";

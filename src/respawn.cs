@@ -83,7 +83,7 @@ public class respawn : MonoBehaviour {
 		}	
 	}
 	void Sorteia(){
-		sorteioBarco = Random.Range (2, 4);
+		int sorteioBarco = Random.Range (2, 4);
 		if (Difficulty == 1) {
 			if (sorteioBarco == 2) {
 				Instantiate (BarcoPapelao, transform.position, transform.rotation);
