@@ -462,8 +462,12 @@ namespace UnityEngine
                     Object mapped;
                     if (o != null && map.TryGetValue(o, out mapped)) v = mapped;
                     var array = v as Object[];
-                    if (array != null) v = array.Select(x => x != null && map.TryGetValue(x, out mapped) ? mapped : x).ToArray();
-                    if (array != null) { var typed = Array.CreateInstance(f.FieldType.GetElementType(), array.Length); Array.Copy((Array)v, typed, array.Length); v = typed; }
+                    if (array != null)
+                    {
+                        var copy = Array.CreateInstance(f.FieldType.GetElementType(), array.Length);
+                        for (int i = 0; i < array.Length; i++) copy.SetValue(array[i] != null && map.TryGetValue(array[i], out mapped) ? mapped : array[i], i);
+                        v = copy;
+                    }
                     f.SetValue(to, v);
                 }
         }
