@@ -79,7 +79,7 @@ public static class Host
     public static void Show()
     {
         Console.WriteLine("scene " + Engine.scene);
-        foreach (GameObject g in Engine.Live().Where(g => g.activeInHierarchy))
+        foreach (GameObject g in Engine.Active())
         {
             var shows = g.GetComponents<Text>().Where(t => t.enabled && t.text != "").Select(t => "\"" + t.text + "\"")
                 .Concat(g.GetComponents<Image>().Where(i => i.enabled && i.sprite != null).Select(i => "sprite " + i.sprite.name))
@@ -88,7 +88,7 @@ public static class Host
             if (g.tag == "Player" || g.tag == "AI" || g.tag == "skull") shows = shows.Concat(new[] { "at " + g.transform.position });
             Console.WriteLine("  " + g.name + (shows.Any() ? ": " + string.Join(", ", shows) : ""));
         }
-        Camera top = Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Camera>())
+        Camera top = Engine.Active().SelectMany(g => g.GetComponents<Camera>())
             .Where(c => c.enabled).OrderByDescending(c => c.depth).FirstOrDefault();
         Console.WriteLine("camera on top: " + (top == null ? "none" : top.name));
     }

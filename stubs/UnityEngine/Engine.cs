@@ -32,7 +32,7 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type)
         {
-            return Engine.Live().Where(g => g.activeInHierarchy).Select(g => (Object)g.GetComponent(type)).FirstOrDefault(c => c != null);
+            return Engine.Active().Select(g => (Object)g.GetComponent(type)).FirstOrDefault(c => c != null);
         }
 
         public override string ToString() { return name; }
@@ -109,8 +109,8 @@ namespace UnityEngine
             return default(T);
         }
 
-        public static GameObject Find(string name) { return Engine.Live().FirstOrDefault(g => g.activeInHierarchy && g.name == name); }
-        public static GameObject FindGameObjectWithTag(string tag) { return Engine.Live().FirstOrDefault(g => g.activeInHierarchy && g.tag == tag); }
+        public static GameObject Find(string name) { return Engine.Active().FirstOrDefault(g => g.name == name); }
+        public static GameObject FindGameObjectWithTag(string tag) { return Engine.Active().FirstOrDefault(g => g.tag == tag); }
         public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
     }
 
@@ -225,6 +225,7 @@ namespace UnityEngine
         /// <summary>The scene's objects, and with All the prefabs too.</summary>
         public static IEnumerable<GameObject> Live() { return objects.Where(g => g.Live).ToList(); }
         public static IEnumerable<GameObject> All() { return objects.ToList(); }
+        public static IEnumerable<GameObject> Active() { return objects.Where(g => g.Live && g.activeInHierarchy).ToList(); }
 
         public static void Print(string line)
         {
@@ -258,7 +259,7 @@ namespace UnityEngine
 
         static void Unload()
         {
-            foreach (GameObject g in Live().Where(g => g.transform.parent == null && g.activeInHierarchy)) Deactivate(g);
+            foreach (GameObject g in Active().Where(g => g.transform.parent == null)) Deactivate(g);
             foreach (GameObject g in objects) g.destroyed = true;
             objects.Clear();
             coroutines.Clear();
@@ -281,7 +282,7 @@ namespace UnityEngine
             try { build(); }
             finally { building = false; }
             SceneLoaded?.Invoke(name);
-            foreach (GameObject g in Live().Where(g => g.transform.parent == null && g.activeInHierarchy)) Activate(g);
+            foreach (GameObject g in Active().Where(g => g.transform.parent == null)) Activate(g);
         }
 
         /// <summary>One frame of dt seconds: Start, physics, Update, coroutines, then the end of the frame.</summary>
@@ -319,7 +320,7 @@ namespace UnityEngine
 
         static IEnumerable<Behaviour> Running()
         {
-            return Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Behaviour>());
+            return Active().SelectMany(g => g.components.OfType<Behaviour>());
         }
 
         static bool IsRunning(Behaviour b)

@@ -93,7 +93,7 @@ namespace UnityEngine
 
         static List<T> Active<T>() where T : Component
         {
-            return Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToList();
+            return Engine.Active().SelectMany(g => g.GetComponents<T>()).ToList();
         }
 
         internal static void Simulate(float dt)
