@@ -24,7 +24,7 @@ public static partial class Scenes
         bossView.tag = "CameraSkull";
         bossView.depth = -5;
 
-        GameObject bullet = Shot<Bullet>("Bullet", 0.2f);
+        GameObject bullet = Shot<Bullet>("Bullet", 0.05f);
         bullet.tag = "Bullet";
         GameObject power = Shot<power08>("PowerShot", 0.5f);
         GameObject enemyShot = Shot<tiro_ai>("EnemyShot", 0.2f);
@@ -71,7 +71,7 @@ public static partial class Scenes
         var dpad = new GameObject("Dpad");
         dpad.AddComponent<Canvas>();
         dpad.AddComponent<CanvasScaler>();
-        dpad.AddComponent<Dpad>().DpadAxis = new[] { Axis("Vertical", 100, 200), Axis("Vertical", 100, 0), Axis("Horizontal", 0, 100), Axis("Horizontal", 200, 100) };
+        dpad.AddComponent<Dpad>().DpadAxis = new[] { Axis("Vertical", new Rect(100, 0, 100, 300)), Axis("Horizontal", new Rect(0, 100, 300, 100)) };
         dpad.AddComponent<DpadInputHelper>();
         Make<EventSystem>("EventSystem");
 
@@ -207,11 +207,11 @@ public static partial class Scenes
         return boss.gameObject;
     }
 
-    static DpadAxis Axis(string name, float x, float y)
+    static DpadAxis Axis(string name, Rect rect)
     {
         var axis = new DpadAxis { ContainedAxis = new VirtualAxis(name) };
         axis.RectTransform = Make<RectTransform>("Dpad." + name + "Rect");
-        axis.RectTransform.rect = new Rect(x, y, 100, 100);
+        axis.RectTransform.rect = rect;
         axis.TumbRectTransform = Make<RectTransform>("Dpad." + name + "Thumb");
         return axis;
     }

@@ -35,11 +35,12 @@ public static class Host
             case "wait/2": Wait(Number(word[1])); break;
             case "tap/1": Tap(Input.mousePosition.x, Input.mousePosition.y); break;
             case "tap/3": Tap(Number(word[1]), Number(word[2])); break;
+            case "tap/4": Tap(Number(word[1]), Number(word[2]), Number(word[3])); break;
             case "hold/3": Input.SetAxis(word[1], Number(word[2])); break;
             case "press/2": Press(word[1]); break;
             case "press/3": Press(word[1], int.Parse(word[2], Invariant)); break;
             case "show/1": Show(); break;
-            default: Console.WriteLine("commands: wait S | tap [X Y] | hold AXIS VALUE | press TYPE.METHOD [N] | show"); break;
+            default: Console.WriteLine("commands: wait S | tap [X Y [S]] | hold AXIS VALUE | press TYPE.METHOD [N] | show"); break;
         }
     }
 
@@ -50,10 +51,11 @@ public static class Host
         for (int i = 0; i < Math.Round(seconds / Step) && !Engine.quit; i++) Engine.Frame(Step);
     }
 
-    public static void Tap(float x, float y)
+    /// <summary>A press at X Y held for S seconds, one frame by default, then its release.</summary>
+    public static void Tap(float x, float y, float seconds = Step)
     {
         Input.SetMouse(true, new Vector3(x, y, 0));
-        Wait(Step);
+        Wait(seconds);
         Input.SetMouse(false, new Vector3(x, y, 0));
         Wait(Step);
     }

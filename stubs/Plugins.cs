@@ -1,5 +1,5 @@
-// Stand-ins for the ad plug-ins, the image effects and the touch-input library's manager. No ad
-// network is reached from here: ads are recorded and answered by these classes.
+// Stand-ins for the ad plug-ins and the image effects. No ad network is reached from here: ads are
+// recorded and answered by these classes.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -39,16 +39,6 @@ namespace UnityStandardAssets.ImageEffects
 {
     public class Blur : MonoBehaviour { }
     public class Bloom : MonoBehaviour { }
-}
-
-namespace CnControls
-{
-    public static class CnInputManager
-    {
-        public static int TouchCount { get { return Input.touchCount; } }
-        public static Touch GetTouch(int index) { return Input.GetTouch(index); }
-        public static float GetAxis(string axisName) { return Input.GetAxis(axisName); }
-    }
 }
 
 /// <summary>Banner and interstitial stand-in: calls are recorded, and every request fails, as there is no ad network here.</summary>

@@ -81,29 +81,30 @@ public class GameTests : Play
     public void J15_Dpad()
     {
         Load("Game");
+        Transform boat = Find<Player>().transform;
         DpadAxis[] axes = Find<Dpad>().DpadAxis;
-        foreach (DpadAxis axis in axes)
-        {
-            axis.ContainedAxis.Value = 1;
-            axis.TumbRectTransform.anchoredPosition = new Vector2(5, 5);
-        }
+        Wait(0.1f);
         Input.SetMouse(true, new Vector3(150, 250, 0));
-        Wait(0.02f);
+        Wait(0.5f);
         Input.SetTouches(new Touch { fingerId = 3, position = new Vector2(150, 250), phase = TouchPhase.Ended });
-        Wait(0.02f);
-        Assert.Equal(1, axes[0].ContainedAxis.Value);
+        Wait(0.5f);
         Input.SetTouches();
+        Assert.Equal((1f, 100f), (axes[0].ContainedAxis.Value, axes[0].TumbRectTransform.anchoredPosition.y));
+        Assert.InRange(boat.position.z, 4.8f, 5.1f);
+        Assert.InRange(boat.position.x, -0.01f, 0.01f);
         Input.SetMouse(false, new Vector3(150, 250, 0));
-        Wait(0.02f);
-        Assert.Equal(0, axes[0].ContainedAxis.Value);
-        Assert.Equal(0, axes[0].TumbRectTransform.anchoredPosition.x);
-        Assert.Equal(1, axes[3].ContainedAxis.Value);
-        Input.SetTouches(new Touch { fingerId = 2, position = new Vector2(250, 150), phase = TouchPhase.Began });
-        Wait(0.02f);
-        Input.SetTouches(new Touch { fingerId = 2, position = new Vector2(250, 150), phase = TouchPhase.Ended });
-        Wait(0.02f);
-        Assert.Equal(0, axes[3].ContainedAxis.Value);
-        Assert.Equal(1, axes[2].ContainedAxis.Value);
+        Wait(0.04f);
+        Vector3 stopped = boat.position;
+        Input.SetMouse(true, new Vector3(50, 150, 0));
+        Wait(1);
+        Input.SetMouse(false, new Vector3(50, 150, 0));
+        Assert.Equal(-1, axes[1].ContainedAxis.Value);
+        Assert.InRange(boat.eulerAngles.y, 352.1f, 352.2f);
+        Wait(0.04f);
+        Assert.Equal((0f, 0f), (axes[1].ContainedAxis.Value, axes[1].TumbRectTransform.anchoredPosition.x));
+        float turned = boat.eulerAngles.y;
+        Wait(0.5f);
+        Assert.Equal((stopped, turned), (boat.position, boat.eulerAngles.y));
     }
 
     [Fact]

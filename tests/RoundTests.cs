@@ -254,8 +254,11 @@ public class RoundTests : Play
         Assert.Equal(2, Clones("Bullet").Count(g => g.transform.position.x == 0.5f));
         Wait(3.7f);
         Assert.DoesNotContain(Clones("Bullet"), g => g.transform.position.x == -0.5f);
+        int missed = BattleStats.hErrou;
         Wait(0.2f);
-        Assert.True(Clones("Bullet").Count(g => g.transform.position.x == -0.5f) > 1);
+        Wait(0.1f);
+        Assert.InRange(Clones("Bullet").Count(g => g.transform.position.x == -0.5f), 10, 12);
+        Assert.Equal(missed, BattleStats.hErrou);
         Press("BattleStats.Back_");
         Wait(8.1f);
         Assert.Empty(Clones("Bullet"));

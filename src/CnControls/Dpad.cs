@@ -18,7 +18,10 @@ namespace CnControls
 
         void Awake()
         {
-          
+            foreach (DpadAxis axis in DpadAxis)
+            {
+                CnInputManager.RegisterVirtualAxis(axis.ContainedAxis);
+            }
         }
 
 

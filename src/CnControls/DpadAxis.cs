@@ -23,12 +23,29 @@ namespace CnControls {
 
 
         /// <summary>
-        /// Registers the pointer that pressed this axis.
+        /// Registers the pointer that pressed this axis, moves the thumb to the press and sets the
+        /// value to the press's side of the rect's centre.
         /// </summary>
         public void Press(Vector2 screenPos, Camera cam, int fingerId)
         {
-            // Pressing records only the finger that owns this axis; release is matched against it.
+            // Release is matched against the finger recorded here.
             _pressedFingerId = fingerId;
+
+            Vector2 localPoint;
+            RectTransformUtility.ScreenPointToLocalPointInRectangle(RectTransform, screenPos, cam, out localPoint);
+            TumbRectTransform.anchoredPosition = localPoint;
+
+            // horizontal
+            if (ContainedAxis.Name.ToLower().Contains("horizontal"))
+            {
+                ContainedAxis.Value = localPoint.x > 0 ? 1.0f : -1.0f;
+            }
+
+            // vertical
+            if (ContainedAxis.Name.ToLower().Contains("vertical"))
+            {
+                ContainedAxis.Value = localPoint.y > 0 ? 1.0f : -1.0f;
+            }
         }
 
         public bool TryRelease(int pointerId)

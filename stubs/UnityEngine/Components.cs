@@ -64,5 +64,12 @@ namespace UnityEngine
         {
             return rect.rect.Contains(screenPoint);
         }
+
+        /// <summary>The point from the rect's centre; true when it is inside the rect.</summary>
+        public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
+        {
+            localPoint = new Vector2(screenPoint.x - rect.rect.x - rect.rect.width / 2, screenPoint.y - rect.rect.y - rect.rect.height / 2);
+            return rect.rect.Contains(screenPoint);
+        }
     }
 }
