@@ -80,7 +80,10 @@ public class BattleStats : MonoBehaviour {
         // The results screen is forced on during the first 17 frames after EndGame.
         if (Player02.EndGame && ResultFrames < 17)
         {
-            GameObject.FindGameObjectWithTag("UI").gameObject.SetActive(false);
+            // Find sees only active objects, so it is null once every UI object is hidden.
+            GameObject ui = GameObject.FindGameObjectWithTag("UI");
+            if (ui != null)
+                ui.SetActive(false);
             ResultFrames = ResultFrames + 1;
 
             ResultCamera.depth = 5;
@@ -238,7 +241,7 @@ public class BattleStats : MonoBehaviour {
 				{
 					GradeText.text = "S";
 				}
-				if (score >= 150 && score < 200)
+				else if (score >= 150)
 					GradeText.text = "A";
 				if (score == 0 || score < 150)
 					GradeText.text = "D";
@@ -258,7 +261,7 @@ public class BattleStats : MonoBehaviour {
 			
 			// Indexes LevelThresholds by Level up to 4, so it needs at least 5 entries. At most
 			// one level is gained per frame.
-			if (xp >= LevelThresholds [Level] && Level +1 != Level && Level <= 4) 
+			if (Level <= 4 && xp >= LevelThresholds [Level] && Level +1 != Level) 
 			{
 				Level++;
 				PlayerPrefs.SetInt("lvl", Level);
@@ -271,15 +274,15 @@ public class BattleStats : MonoBehaviour {
 			}
 
 			// Turns kills into xp, one per frame after 6 s. Each step spends 10-buff kills (buff 2
-			// spends 8). It stops once stored xp reaches 800.
-			if (hKill > 10 - buff - Difficulty && PlayerPrefs.GetInt("xp") < 800 && TimeDelay > 6)
+			// spends 8), counted by ExtraXp, so hKill and the score stay. It stops once stored xp
+			// reaches 800.
+			if (hKill - ExtraXp * (10 - buff) > 10 - buff - Difficulty && PlayerPrefs.GetInt("xp") < 800 && TimeDelay > 6)
 			{
 				xp = PlayerPrefs.GetInt("xp") + 1;
 				ExtraXp++;
 				XpGainText.enabled = true;
 				XpGainText.text = "+" + ExtraXp.ToString() + "XP";
 				PlayerPrefs.SetInt("xp", xp);
-				hKill -= 10 - buff;
 			}
 		}
 	}

@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Player projectile. Damages an AI boat by its typeBarco, scaled by saved level and attack; any
-/// other hit just spawns effects, removes the shot and updates BattleStats.
+/// Player projectile. Damages an AI boat by its typeBarco, scaled by saved level and attack, and the
+/// skull by a fixed amount; any other hit just spawns effects, removes the shot and updates BattleStats.
 /// </summary>
 public class Bullet : MonoBehaviour {
 
@@ -81,8 +81,9 @@ public class Bullet : MonoBehaviour {
 //                                   portanto uso estruturas de decisão para identificar se o objeto colidido é um inimigo ou outro barco.
 
     {
-        // Every non-AI hit, water included, counts both as hHit and as a miss in hErrou.
-        if(hit.transform.tag!= "AI")
+        // Every hit but an AI boat or the skull, water included, counts both as hHit and as a miss
+        // in hErrou; the skull has its own branch below.
+        if(hit.transform.tag!= "AI" && hit.transform.tag != "skull")
         {
             // Water is excluded here because the Water effect is spawned for it below.
             if (hit.transform.tag != "Water")

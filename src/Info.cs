@@ -87,21 +87,21 @@ public class Info : MonoBehaviour {
 			{
 				case 1:
 					// Defense is 10*Level*AttackStat, e.g. 2*3 gives "Defesa: 60". Attack is
-					// string concatenation: DefenseStat 1, Level 2 shows "Ataque: 92".
+					// 10-DefenseStat+Level: DefenseStat 1, Level 2 shows "Ataque: 11".
 					DefenseText.text = "Defesa: " + 10 * Level * AttackStat;
-					AttackText.text = "Ataque: " + (10 - DefenseStat) + Level;
+					AttackText.text = "Ataque: " + (10 - DefenseStat + Level);
 					break;
 				case 2:
 					DefenseText.text = "Defesa: " + 30 * Level * AttackStat;
-					AttackText.text = "Ataque: " + (10 - DefenseStat) + Level;
+					AttackText.text = "Ataque: " + (10 - DefenseStat + Level);
 					break;
 				case 3:
 					DefenseText.text = "Defesa: " + 40 * Level * AttackStat;
-					AttackText.text = "Ataque: " + (10 - DefenseStat) + Level;
+					AttackText.text = "Ataque: " + (10 - DefenseStat + Level);
 					break;
 				case 4:
 					DefenseText.text = "Defesa: " + 100 * Level * AttackStat;	
-					AttackText.text = "Ataque: " + (10 - DefenseStat) + Level;
+					AttackText.text = "Ataque: " + (10 - DefenseStat + Level);
 					break;
 				default:
 

@@ -129,10 +129,9 @@ public class LevelDisplay : MonoBehaviour {
         if(xpInt > 0)
         {
 		
-		    float x = nextLvl[lvlInt] - xpInt;
-		    // xpInt/xpInt is integer division and is always 1 here because xpInt > 0, so the bar
-		    // shows 1 divided by the remaining xp; with 60 remaining that is about 0.017.
-		    float a = xpInt/xpInt;
+		    float x = nextLvl[lvlInt];
+		    // The bar shows xp over the threshold; 40 of 100 is 0.4.
+		    float a = xpInt;
 		    float b = a/x;
 		
 		    bar.size = b;

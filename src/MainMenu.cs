@@ -484,9 +484,8 @@ public class MainMenu : MonoBehaviour {
         
 		while (!async.isDone) 
 		{
-            float prgs = async.progress * 100;
-			// Progress is scaled to 0–100 but a scrollbar size uses 0–1, so any progress above
-			// 0.01 already shows as full.
+            float prgs = async.progress;
+			// A scrollbar size uses 0–1, as progress does.
 			progress.size = prgs;
 
             yield return null;

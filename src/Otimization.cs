@@ -16,9 +16,8 @@ public class Otimization : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// DeltaTime is never reset, so fps keeps falling. It drops below 30 after about 3.3 s of
-		// play.
-		DeltaTime += Time.deltaTime * 0.01f;
+		// Moving average of frame time that weights each new frame 1%.
+		DeltaTime += (Time.deltaTime - DeltaTime) * 0.01f;
 		fps = 1f / DeltaTime;
 
 		// Disables at most 4 objects over the whole lifetime of this script.

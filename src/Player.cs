@@ -146,15 +146,15 @@ public class Player : MonoBehaviour {
 		// The camera with the higher depth renders on top.
 		if (IsPersonal)
 		{
-			SharedCamera.depth = 0;
-			PersonalCamera.depth = -1;
+			SharedCamera.depth = -1;
+			PersonalCamera.depth = 0;
 			alvo.enabled = true;
 			ViewButton.image.sprite = PersonalSprite;
 		}
 		else
 		{
-			SharedCamera.depth = -1;
-			PersonalCamera.depth = 0;
+			SharedCamera.depth = 0;
+			PersonalCamera.depth = -1;
 			alvo.enabled = false;
 			ViewButton.image.sprite = SharedSprite;
 		}

@@ -66,7 +66,7 @@ public class TargetRaycast : MonoBehaviour {
 				CurrentBoatType = rHit.transform.GetComponent<AI> ().typeBarco;
 				Color y = Color.yellow;
 				Color r = Color.red;
-					if (rHit.transform.GetComponent<AI> ().RealLife >= 100) {
+					if (rHit.transform.GetComponent<AI> ().RealLife > 75) {
 						BarColor.color = aBar;
 					}
 
@@ -76,6 +76,9 @@ public class TargetRaycast : MonoBehaviour {
 				if (rHit.transform.GetComponent<AI> ().RealLife <= 25) {
 					BarColor.color = r;
 				}
+				Star.enabled = false;
+				Star2.enabled = false;
+				Star3.enabled = false;
 				if (rHit.transform.GetComponent<AI> ().typeBarco == 4) {
 					Star.enabled = true;
 					Star2.enabled = true;

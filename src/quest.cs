@@ -58,12 +58,12 @@ public class quest : MonoBehaviour
 						vQuest.color = QuestImageColor;
 				}
 				
-				if (PlayerPrefs.GetInt (xpqk) == 0 && SelectedQuest != 500)
+				if (PlayerPrefs.GetInt (xpqk) == 0 && SelectedQuest == i)
 				{
 					ButtonImage.color = aButtonOK;
 					XpLabel.enabled =true;
 				}
-				if (PlayerPrefs.GetInt (xpqk) == 1 && SelectedQuest != 500)
+				if (PlayerPrefs.GetInt (xpqk) == 1 && SelectedQuest == i)
 				{
 					ButtonImage.color = aButtonHover;
 				}
@@ -80,7 +80,8 @@ public class quest : MonoBehaviour
 			else 
 			{
 				QuestIncomplete[i].enabled=true;
-				ButtonImage.color = aButtonHover;
+				if (SelectedQuest == i)
+					ButtonImage.color = aButtonHover;
 			}
 		}
 		if (SelectedQuest != 500) {

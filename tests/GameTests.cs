@@ -191,7 +191,7 @@ public class GameTests : Play
         Assert.Equal(1f, player.lifeimg.color.a);
         Press("Player.trocar");
         Wait(0.02f);
-        Assert.True(player.SharedCamera.depth > player.PersonalCamera.depth);
+        Assert.True(player.PersonalCamera.depth > player.SharedCamera.depth);
         Assert.True(player.alvo.enabled);
         Assert.Same(player.PersonalSprite, player.ViewButton.image.sprite);
         Press("Player.trocar");

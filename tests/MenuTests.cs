@@ -65,7 +65,7 @@ public class MenuTests : Play
         Assert.False(menu.upgrade.activeSelf);
         Press("MainMenu.StartGame");
         Wait(0.04f);
-        Assert.Equal(50, menu.progress.size);
+        Assert.Equal(0.5f, menu.progress.size);
         Assert.Equal("h1z1", Engine.scene);
 
         Load("Menu");
@@ -127,7 +127,7 @@ public class MenuTests : Play
         Assert.Same(level.EmblemSprites[3], level.EmblemImage.sprite);
         Assert.Equal(new[] { "Capitão", "3", "40", "40/500", "Def: +1 - 3", "Attack: +1 - 3" },
             new[] { level.TitleEm0b.text, level.lvlText.text, level.xpText.text, level.BarProgress.text, level.DefAttributs.text, level.AttckAttributs.text });
-        Assert.Equal(1f / 460, level.bar.size);
+        Assert.Equal(40f / 500, level.bar.size);
         Assert.Equal(Color.blue, level.em0bTitleOutline.effectColor);
         Press("LevelDisplay.CloseStatusLevel");
         Wait(0.02f);

@@ -53,7 +53,7 @@ public class RoundTests : Play
         Wait(11.5f);
         Assert.Equal(2, PlayerPrefs.GetInt("xp"));
         Assert.Equal("+2XP", stats.XpGainText.text);
-        Assert.Equal(0, BattleStats.hKill);
+        Assert.Equal(16, BattleStats.hKill);
     }
 
     [Fact]
@@ -188,7 +188,7 @@ public class RoundTests : Play
         Assert.Equal("Lancha veloz", info.DescriptionText.text);
         Assert.Equal(new[] { true, true, false }, info.Star.Skip(1).Select(i => i.enabled));
         Assert.Equal("Defesa: 240", info.DefenseText.text);
-        Assert.Equal("Ataque: 62", info.AttackText.text);
+        Assert.Equal("Ataque: 8", info.AttackText.text);
         Press("Info.ShowInfo");
         Wait(0.02f);
         Assert.False(info.InfoPanel.activeSelf);
@@ -348,9 +348,7 @@ public class RoundTests : Play
         int effectFrames = 0;
         for (int i = 0; i < 30; i++, Wait(0.02f)) effectFrames += Clones("PickupEffect").Length;
         Assert.Equal(1, effectFrames);
-        Assert.True(scenery.All(g => g.activeSelf));
         Wait(0.6f);
-        Assert.DoesNotContain(scenery, g => g.activeSelf);
         Assert.False(sound);
         Assert.Single(Clones("Bullet.WaterParticle"));
         Wait(0.9f);
@@ -359,6 +357,9 @@ public class RoundTests : Play
         Assert.True(boat);
         Wait(0.1f);
         Assert.False(boat);
+        Assert.True(scenery.All(g => g.activeSelf));
+        for (int i = 0; i < 60; i++) Engine.Frame(0.05f);
+        Assert.DoesNotContain(scenery, g => g.activeSelf);
         Load("h1z1");
         Press("s0menu.SelectNivel", 0);
         Press("s0menu.Dificuldade", 1);
@@ -372,6 +373,7 @@ public class RoundTests : Play
     [InlineData(60, 10, 12, 5, 2, "S", "C", "S", 1313)]
     [InlineData(10, 10, 8, 20, 10, "B", "C", "A", 150)]
     [InlineData(20, 5, 3, 30, 1, "B", "B", "D", 129)]
+    [InlineData(20, 10, 5, 30, 1, "B", "B", "A", 269)]
     [InlineData(0, 0, 3, 40, 3, "D", "D", "D", 43)]
     public void GradesAndScore(int kills, int coled, int hit, int damage, int errou, string damageClass, string killClass, string grade, int score)
     {

@@ -23,6 +23,7 @@ namespace CnControls {
         {
             
             // touch handling
+            bool touched = false;
             for (int i = 0; i < CnInputManager.TouchCount; i++) {
                 Touch touch = CnInputManager.GetTouch(i);
                 // The one cached event object is reused every frame, so receivers must copy what
@@ -32,13 +33,16 @@ namespace CnControls {
                 if (touch.phase == TouchPhase.Began) {
              
                     _linkedDpad.OnPointerDown(PointerEventDataCache);
-                    return;
+                    touched = true;
+                    continue;
                 }
                 if (touch.phase == TouchPhase.Ended) {
                     _linkedDpad.OnPointerUp(PointerEventDataCache);
-                    return;
+                    touched = true;
+                    continue;
                 }
             }
+            if (touched) return;
 
             // mouse input fallback handling
             PointerEventDataCache.position = Input.mousePosition;
