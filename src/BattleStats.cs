@@ -76,9 +76,9 @@ public class BattleStats : MonoBehaviour {
 
 	void Update ()
 	{
-        var Player02 = GameObject.FindWithTag("Player").GetComponent<Player>();
+        var player = GameObject.FindWithTag("Player").GetComponent<Player>();
         // The results screen is forced on during the first 17 frames after EndGame.
-        if (Player02.EndGame && ResultFrames < 17)
+        if (player.EndGame && ResultFrames < 17)
         {
             // Find sees only active objects, so it is null once every UI object is hidden.
             GameObject ui = GameObject.FindGameObjectWithTag("UI");

@@ -16,10 +16,10 @@ public class GunActivator : MonoBehaviour {
         {
             // Guns are matched to keys by array index, so reordering the array changes which saved
             // flag unlocks which gun.
-            string nn = "GUN_" + i;
+            string gunKey = "GUN_" + i;
 
             // Only a stored value of exactly 1 activates a gun; guns are never deactivated here.
-            if ((PlayerPrefs.HasKey(nn)) && (PlayerPrefs.GetInt(nn) == 1))
+            if ((PlayerPrefs.HasKey(gunKey)) && (PlayerPrefs.GetInt(gunKey) == 1))
                 Guns[i].SetActive(true);
         }
 	

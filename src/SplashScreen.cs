@@ -25,7 +25,7 @@ public class SplashScreen : MonoBehaviour {
         // Every step of the sequence runs only after four seconds, each gated by its own time
         // window below.
         if (time > 4)
-            concu();
+            RunSequence();
 	
 	}
 
@@ -52,7 +52,7 @@ public class SplashScreen : MonoBehaviour {
         print(message);
     }
 
-    void concu()
+    void RunSequence()
     {
 
 		// The time window keeps the jingle from restarting after it ends; once past five seconds

@@ -17,12 +17,12 @@ public class TriggerGun : MonoBehaviour {
 	void Update () {
 		if(Player.isdead) return;
 		
-		string GUN_ = "GUN_" + 0;
+		string gunKey = "GUN_" + 0;
 
-		if (!PlayerPrefs.HasKey(GUN_))
+		if (!PlayerPrefs.HasKey(gunKey))
 			return;
 
-		if (PlayerPrefs.GetInt(GUN_) != 1)
+		if (PlayerPrefs.GetInt(gunKey) != 1)
 			return; 
 
 		// Charges for 3 s, then ArmShot, which needs more than 2, fires. The result is one shot
@@ -66,12 +66,12 @@ public class TimedGun : MonoBehaviour {
 	void Update () {
 		if(Player.isdead) return;
 		
-		string GUN_ = "GUN_" + 1;
+		string gunKey = "GUN_" + 1;
 
-		if (!PlayerPrefs.HasKey(GUN_))
+		if (!PlayerPrefs.HasKey(gunKey))
 			return;
 
-		if (PlayerPrefs.GetInt(GUN_) != 1)
+		if (PlayerPrefs.GetInt(gunKey) != 1)
 			return;
 				
 			// Charges at half speed, reaching 5 after 10 s. From 5 to 5.5 (about 1 s) it spawns

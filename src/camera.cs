@@ -24,17 +24,17 @@ public class camera : MonoBehaviour
 		{
 			transform.LookAt(target);
 			
-			float lAngle = target.eulerAngles.y;
+			float targetAngle = target.eulerAngles.y;
 			
-			float height = target.position.y + this.height;
+			float targetHeight = target.position.y + height;
 			
 			float currentAngle = transform.eulerAngles.y;
 			
 			float currentHeight = transform.position.y;
 			
-			currentAngle = Mathf.LerpAngle(currentAngle, lAngle, rotationDamping * Time.deltaTime);
+			currentAngle = Mathf.LerpAngle(currentAngle, targetAngle, rotationDamping * Time.deltaTime);
 			
-			currentHeight = Mathf.Lerp(currentHeight, height, heightDamping * Time.deltaTime);
+			currentHeight = Mathf.Lerp(currentHeight, targetHeight, heightDamping * Time.deltaTime);
 
 			Quaternion currentRotation = Quaternion.Euler(0, currentAngle, 0);
 		

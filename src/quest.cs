@@ -51,28 +51,28 @@ public class quest : MonoBehaviour
 
 	
 		for (int i = 0; i < xpQuest.Length; i++) {
-			string xpqk = "QUEST_"+i.ToString();
-			if (PlayerPrefs.HasKey (xpqk)) {
-				if (PlayerPrefs.GetInt (xpqk) == 1)
+			string questKey = "QUEST_"+i.ToString();
+			if (PlayerPrefs.HasKey (questKey)) {
+				if (PlayerPrefs.GetInt (questKey) == 1)
 				{
 						vQuest.color = QuestImageColor;
 				}
 				
-				if (PlayerPrefs.GetInt (xpqk) == 0 && SelectedQuest == i)
+				if (PlayerPrefs.GetInt (questKey) == 0 && SelectedQuest == i)
 				{
 					ButtonImage.color = aButtonOK;
 					XpLabel.enabled =true;
 				}
-				if (PlayerPrefs.GetInt (xpqk) == 1 && SelectedQuest == i)
+				if (PlayerPrefs.GetInt (questKey) == 1 && SelectedQuest == i)
 				{
 					ButtonImage.color = aButtonHover;
 				}
 
 
-				if (PlayerPrefs.GetInt (xpqk) == 0) {
+				if (PlayerPrefs.GetInt (questKey) == 0) {
 					QuestIncomplete [i].color = aCompleted;
 				}
-				if (PlayerPrefs.GetInt (xpqk) == 1) {
+				if (PlayerPrefs.GetInt (questKey) == 1) {
 					QuestCompleted [i].enabled=true;
 					QuestIncomplete [i].color = OkColor;
 				}
@@ -102,12 +102,12 @@ public class quest : MonoBehaviour
 		SelectedQuest=i;
 	}
 public void colected(){
-		string s = "QUEST_" + SelectedQuest.ToString ();
+		string questKey = "QUEST_" + SelectedQuest.ToString ();
 
-		if (PlayerPrefs.HasKey (s) &&  PlayerPrefs.GetInt (s) == 0) {
+		if (PlayerPrefs.HasKey (questKey) &&  PlayerPrefs.GetInt (questKey) == 0) {
 			int v = PlayerPrefs.GetInt ("xp") + xpQuest [SelectedQuest];
 			PlayerPrefs.SetInt ("xp", v);
-			PlayerPrefs.SetInt (s, 1);
+			PlayerPrefs.SetInt (questKey, 1);
 		}
 	}
 	public void ToggleHelp(){

@@ -133,8 +133,8 @@ public class s0menu : MonoBehaviour
 		Cash.text = cash.ToString();
 
 		for (int i = 0; i < price.Length; i++) if (i == selected) {	 
-			string otherKey = "GUN_"+ i.ToString();
-			if(!PlayerPrefs.HasKey(otherKey)){
+			string gunKey = "GUN_"+ i.ToString();
+			if(!PlayerPrefs.HasKey(gunKey)){
 				priceGUN.text = price[i].ToString();
 			}else{
 				priceGUN.text="comprado";

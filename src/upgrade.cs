@@ -78,11 +78,11 @@ public class upgrade : MonoBehaviour {
         {
             // The bar fills as 1/(5 - level): level 1 gives 0.25, 2 gives 0.33, 3 gives 0.5, 4
             // gives 1, and 5 or more gives 1.
-            int pd = 5 - Defense;//variavel de armazenamento do valor de nivelamento para Defesa da nave
+            int levelsLeft = 5 - Defense;//variavel de armazenamento do valor de nivelamento para Defesa da nave
 
-            if (pd > 0)
+            if (levelsLeft > 0)
             {
-                float a = 1f / pd;
+                float a = 1f / levelsLeft;
                 barDef.size = a;
             }
             else
@@ -99,11 +99,11 @@ public class upgrade : MonoBehaviour {
 
         if (Attack > 0)
         {
-            int pd = 5 - Attack;
+            int levelsLeft = 5 - Attack;
 
-            if (pd > 0)
+            if (levelsLeft > 0)
             {
-                float a = 1f / pd;
+                float a = 1f / levelsLeft;
                 barAtt.size = a;
             }
             else
@@ -120,11 +120,11 @@ public class upgrade : MonoBehaviour {
 
         if (Speed > 0)
         {
-            int pd = 5 - Speed;
+            int levelsLeft = 5 - Speed;
 
-            if (pd > 0)
+            if (levelsLeft > 0)
             {
-                float a = 1f / pd;
+                float a = 1f / levelsLeft;
                 barVel.size = a;
             }
             else
