@@ -143,8 +143,7 @@ public class BattleStats : MonoBehaviour {
 		// Moving average of frame time that weights each new frame 10%.
 		deltaTime += (Time.deltaTime - deltaTime) * 0.1f;
 		float fps = 1.0f / deltaTime;
-		string text = string.Format("{0:0.0}fps", fps);
-		FPS.text = text;
+		FPS.text = string.Format("{0:0.0}fps", fps);
 
 		// Between 30 and 50 fps the previous colour stays.
 		if (fps >= 50)
@@ -251,8 +250,7 @@ public class BattleStats : MonoBehaviour {
 			// nonzero. The cash counter limits this to one award per round.
 			if (hKill > 25 / Difficulty && cash == 0)
 			{
-				int xoop = PlayerPrefs.GetInt("cash") + 1;
-				PlayerPrefs.SetInt("cash", xoop);
+				PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") + 1);
 				CashPanel.SetActive(true);
 				CashText.text = "+1";
 				cash++;

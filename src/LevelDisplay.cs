@@ -75,10 +75,6 @@ public class LevelDisplay : MonoBehaviour {
             default: break;
         }
 
-        Color black = Color.black;
-        Color blue = Color.blue;
-        Color yellow = Color.yellow;
-
         //DefAttributs
 	    if(lvlInt < 5)
         {
@@ -106,20 +102,20 @@ public class LevelDisplay : MonoBehaviour {
         if(lvlInt <= 1)
         {
 
-            em0bTitleOutline.effectColor = black;
+            em0bTitleOutline.effectColor = Color.black;
 
         }
 
         if(lvlInt >= 3 && lvlInt < 5)
         {
 
-            em0bTitleOutline.effectColor = blue;
+            em0bTitleOutline.effectColor = Color.blue;
 
         }
 
         if(lvlInt >= 5)
         {
-            em0bTitleOutline.effectColor = yellow;
+            em0bTitleOutline.effectColor = Color.yellow;
         }
 
         // Example: threshold 100 with 40 xp gives next = 60.
@@ -129,12 +125,8 @@ public class LevelDisplay : MonoBehaviour {
         if(xpInt > 0)
         {
 		
-		    float x = nextLvl[lvlInt];
 		    // The bar shows xp over the threshold; 40 of 100 is 0.4.
-		    float a = xpInt;
-		    float b = a/x;
-		
-		    bar.size = b;
+		    bar.size = (float)xpInt / nextLvl[lvlInt];
 		
 		}
         

@@ -214,14 +214,14 @@ public class MainMenu : MonoBehaviour {
 	    if(PlayerPrefs.HasKey("buff") && PlayerPrefs.GetInt("buff") > 0 && PlayerPrefs.HasKey("TimeBuff") && PlayerPrefs.GetFloat("TimeBuff") > 0)
         {
 
-            float a = PlayerPrefs.GetFloat("TimeBuff");
+            float timer = PlayerPrefs.GetFloat("TimeBuff");
 
             // The timer drops by 0.01 per second, so each 10 units granted by a finished ad lasts
             // about 1000 seconds.
-            a = a - 0.01f * Time.deltaTime;
+            timer = timer - 0.01f * Time.deltaTime;
 
             // This writes PlayerPrefs every frame while a buff is active.
-            PlayerPrefs.SetFloat("TimeBuff",a);
+            PlayerPrefs.SetFloat("TimeBuff",timer);
         
 		}
 
@@ -412,11 +412,8 @@ public class MainMenu : MonoBehaviour {
 
 				// A finished video adds one buff step and 10 timer units; a skipped one adds one
 				// step but only 5 units; a failed one adds nothing.
-				int i =  PlayerPrefs.GetInt("buff");
-				float l =  PlayerPrefs.GetFloat("TimeBuff");
-
-				PlayerPrefs.SetInt("buff",i + 1);
-				PlayerPrefs.SetFloat("TimeBuff",l + 10);
+				PlayerPrefs.SetInt("buff",PlayerPrefs.GetInt("buff") + 1);
+				PlayerPrefs.SetFloat("TimeBuff",PlayerPrefs.GetFloat("TimeBuff") + 10);
 
 		break;
 
@@ -430,11 +427,8 @@ public class MainMenu : MonoBehaviour {
 
 		
 
-				int j =  PlayerPrefs.GetInt("buff");
-				float m =  PlayerPrefs.GetFloat("TimeBuff");
-
-				PlayerPrefs.SetInt("buff",j + 1);
-				PlayerPrefs.SetFloat("TimeBuff",m + 5);
+				PlayerPrefs.SetInt("buff",PlayerPrefs.GetInt("buff") + 1);
+				PlayerPrefs.SetFloat("TimeBuff",PlayerPrefs.GetFloat("TimeBuff") + 5);
 
 
 		break;
@@ -484,9 +478,8 @@ public class MainMenu : MonoBehaviour {
         
 		while (!async.isDone) 
 		{
-            float prgs = async.progress;
 			// A scrollbar size uses 0–1, as progress does.
-			progress.size = prgs;
+			progress.size = async.progress;
 
             yield return null;
 

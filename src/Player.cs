@@ -47,7 +47,6 @@ public class Player : MonoBehaviour {
 		PotionText.text = bovLife.ToString();
 		powerBar.size = power;
 		Color ash = Color.white;
-		Color w = Color.white;
 		ash.a = 0.5f;
 
 		if (bovLife <= 0)
@@ -55,14 +54,14 @@ public class Player : MonoBehaviour {
 			lifeimg.color = ash;
 		}
 		else
-			lifeimg.color = w;
+			lifeimg.color = Color.white;
 
 		if (Bolha <= 0)
 		{
 			bolhaimg.color = ash;
 		}
 		else
-			bolhaimg.color = w;
+			bolhaimg.color = Color.white;
 
 		if (power >= 1)
 		{

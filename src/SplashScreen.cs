@@ -88,8 +88,7 @@ public class SplashScreen : MonoBehaviour {
 		if(time > 8 && time < 8.5)
         {
 		
-			Color c = Color.white;
-			painel.color = c;
+			painel.color = Color.white;
 			LogoImage.enabled = true;
 		
 		}

@@ -42,13 +42,11 @@ public class TargetRaycast : MonoBehaviour {
 		
 			if (skull.onenabled) {
 					barSkull.size = GameObject.FindGameObjectWithTag ("skull").transform.GetComponent<skull>().lifeBarco;
-				Color mY = Color.yellow;
-				Color mR = Color.red;
 				if (GameObject.FindGameObjectWithTag ("skull").transform.GetComponent<skull>().RealLife <= 75 && GameObject.FindGameObjectWithTag ("skull").transform.GetComponent<skull>().RealLife > 25) {
-					SkullBarImage.color = mY;
+					SkullBarImage.color = Color.yellow;
 				}
 				if (GameObject.FindGameObjectWithTag ("skull").transform.GetComponent<skull>().RealLife <= 25) {
-					SkullBarImage.color = mR;
+					SkullBarImage.color = Color.red;
 				}
 			}
 		} else 
@@ -64,17 +62,15 @@ public class TargetRaycast : MonoBehaviour {
 				rPhoton.sprite = rHit.transform.GetComponent<AI> ().Icon;
 					BarLife.size = rHit.transform.GetComponent<AI> ().lifeBarco;
 				CurrentBoatType = rHit.transform.GetComponent<AI> ().typeBarco;
-				Color y = Color.yellow;
-				Color r = Color.red;
 					if (rHit.transform.GetComponent<AI> ().RealLife > 75) {
 						BarColor.color = aBar;
 					}
 
 				if (rHit.transform.GetComponent<AI> ().RealLife <= 75 && rHit.transform.GetComponent<AI> ().RealLife > 25) {
-					BarColor.color = y;
+					BarColor.color = Color.yellow;
 				}
 				if (rHit.transform.GetComponent<AI> ().RealLife <= 25) {
-					BarColor.color = r;
+					BarColor.color = Color.red;
 				}
 				Star.enabled = false;
 				Star2.enabled = false;

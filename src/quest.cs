@@ -105,8 +105,7 @@ public void colected(){
 		string questKey = "QUEST_" + SelectedQuest.ToString ();
 
 		if (PlayerPrefs.HasKey (questKey) &&  PlayerPrefs.GetInt (questKey) == 0) {
-			int v = PlayerPrefs.GetInt ("xp") + xpQuest [SelectedQuest];
-			PlayerPrefs.SetInt ("xp", v);
+			PlayerPrefs.SetInt ("xp", PlayerPrefs.GetInt ("xp") + xpQuest [SelectedQuest]);
 			PlayerPrefs.SetInt (questKey, 1);
 		}
 	}

@@ -196,8 +196,7 @@ public class s0menu : MonoBehaviour
 		 
 		if (cash >= price [selected]) {
 			PlayerPrefs.SetInt (gunKey ,0);
-			int remaining = PlayerPrefs.GetInt ("cash") - price [selected];
-			PlayerPrefs.SetInt ("cash", remaining);
+			PlayerPrefs.SetInt ("cash", PlayerPrefs.GetInt ("cash") - price [selected]);
 		} else {
 			switch (selected) {  // IAP
 			case 0:  

@@ -214,10 +214,8 @@ public class skull : MonoBehaviour {
 			GameObject.FindGameObjectWithTag ("Player").GetComponent<Player>().power += 0.2f;
 			BattleStats.hKill = BattleStats.hKill + 1;
 			RespawnSkull.IsSkull = false;
-			int xp = PlayerPrefs.GetInt("xp") + 25;
-			int cash = PlayerPrefs.GetInt("cash") + 5;
-			PlayerPrefs.SetInt("xp", xp);
-			PlayerPrefs.SetInt("cash", cash);
+			PlayerPrefs.SetInt("xp", PlayerPrefs.GetInt("xp") + 25);
+			PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") + 5);
 			// Setting isdead ends the round. It also makes the early return above skip this block
 			// on later frames, so the rewards are given once.
 			Player.isdead = true;

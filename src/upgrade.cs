@@ -82,8 +82,7 @@ public class upgrade : MonoBehaviour {
 
             if (levelsLeft > 0)
             {
-                float a = 1f / levelsLeft;
-                barDef.size = a;
+                barDef.size = 1f / levelsLeft;
             }
             else
             {
@@ -103,8 +102,7 @@ public class upgrade : MonoBehaviour {
 
             if (levelsLeft > 0)
             {
-                float a = 1f / levelsLeft;
-                barAtt.size = a;
+                barAtt.size = 1f / levelsLeft;
             }
             else
             {
@@ -124,8 +122,7 @@ public class upgrade : MonoBehaviour {
 
             if (levelsLeft > 0)
             {
-                float a = 1f / levelsLeft;
-                barVel.size = a;
+                barVel.size = 1f / levelsLeft;
             }
             else
             {
@@ -284,11 +281,9 @@ public class upgrade : MonoBehaviour {
                     if (Defense < 5 && cash >= Prices[Defense])//Caso eu tenha clicado no upgrade de defesa
                     {
                         //verificando o que ocorre quando eu clico no botão de upgrade
-                        int d = PlayerPrefs.GetInt("def") +1;
-                        PlayerPrefs.SetInt("def", d);//Salvando o valor da variavel Defesa, o valor total de DEFESA sobe em 1
+                        PlayerPrefs.SetInt("def", PlayerPrefs.GetInt("def") + 1);//Salvando o valor da variavel Defesa, o valor total de DEFESA sobe em 1
                         
-                        int e = cash - Prices[Defense];
-                        PlayerPrefs.SetInt("cash", e);
+                        PlayerPrefs.SetInt("cash", cash - Prices[Defense]);
                     }
 
                     break;
@@ -297,11 +292,9 @@ public class upgrade : MonoBehaviour {
 
                     if (Attack < 5 && cash >= Prices[Attack])//Caso eu tenha clicado no upgrade de Ataque
                     {
-                        int d = PlayerPrefs.GetInt("att") + 1;
-                        PlayerPrefs.SetInt("att", d);
+                        PlayerPrefs.SetInt("att", PlayerPrefs.GetInt("att") + 1);
                         
-                        int e = cash - Prices[Attack];
-                        PlayerPrefs.SetInt("cash", e);
+                        PlayerPrefs.SetInt("cash", cash - Prices[Attack]);
                     }
 
                     break;
@@ -310,10 +303,8 @@ public class upgrade : MonoBehaviour {
 
                     if (Speed < 5 && cash >= Prices[Speed])//Caso eu tenha clicado no upgrade de Velocidade
                     {
-                        int d = PlayerPrefs.GetInt("vel") +1;
-                        PlayerPrefs.SetInt("vel", d);
-                        int e = cash - Prices[Speed];
-                        PlayerPrefs.SetInt("cash", e);
+                        PlayerPrefs.SetInt("vel", PlayerPrefs.GetInt("vel") + 1);
+                        PlayerPrefs.SetInt("cash", cash - Prices[Speed]);
                     }
 
                     break;
