@@ -234,8 +234,8 @@ public class MainMenu : MonoBehaviour {
         {
             // The count is shown as tens of percent by appending "0%": a count of 3 displays
             // "30%".
-            BuffText.text = (PlayerPrefs.GetInt("buff")).ToString() + "0%";
-            BuffHudText.text = (PlayerPrefs.GetInt("buff")).ToString() + "0%";
+            BuffText.text = PlayerPrefs.GetInt("buff").ToString() + "0%";
+            BuffHudText.text = PlayerPrefs.GetInt("buff").ToString() + "0%";
         }
         else
         {

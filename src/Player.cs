@@ -97,10 +97,10 @@ public class Player : MonoBehaviour {
 			{
 				if (transform.position.y + 0.4 < GameObject.FindGameObjectWithTag("Water").transform.position.y)
 				{
-					(PersonalCamera).GetComponent<UnityStandardAssets.ImageEffects.Blur>().enabled = true;
-					(PersonalCamera).GetComponent<UnityStandardAssets.ImageEffects.Bloom>().enabled = true;
-					(SharedCamera).GetComponent<UnityStandardAssets.ImageEffects.Blur>().enabled = true;
-					(SharedCamera).GetComponent<UnityStandardAssets.ImageEffects.Bloom>().enabled = true;
+					PersonalCamera.GetComponent<UnityStandardAssets.ImageEffects.Blur>().enabled = true;
+					PersonalCamera.GetComponent<UnityStandardAssets.ImageEffects.Bloom>().enabled = true;
+					SharedCamera.GetComponent<UnityStandardAssets.ImageEffects.Blur>().enabled = true;
+					SharedCamera.GetComponent<UnityStandardAssets.ImageEffects.Bloom>().enabled = true;
 				}
 			}
 
@@ -108,9 +108,9 @@ public class Player : MonoBehaviour {
 			{
 				if (transform.position.y < GameObject.FindGameObjectWithTag("Water").transform.position.y)
 				{
-					(PersonalCamera).GetComponent<UnityStandardAssets.ImageEffects.Blur>().enabled = true;
-					(PersonalCamera).GetComponent<UnityStandardAssets.ImageEffects.Bloom>().enabled = true; (SharedCamera).GetComponent<UnityStandardAssets.ImageEffects.Blur>().enabled = true;
-					(SharedCamera).GetComponent<UnityStandardAssets.ImageEffects.Bloom>().enabled = true;
+					PersonalCamera.GetComponent<UnityStandardAssets.ImageEffects.Blur>().enabled = true;
+					PersonalCamera.GetComponent<UnityStandardAssets.ImageEffects.Bloom>().enabled = true; SharedCamera.GetComponent<UnityStandardAssets.ImageEffects.Blur>().enabled = true;
+					SharedCamera.GetComponent<UnityStandardAssets.ImageEffects.Bloom>().enabled = true;
 				}
 			}
 
