@@ -30,7 +30,7 @@ public class FrontEndTests : Play
     public void J02_Banner()
     {
         Load("Banner");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal(new[] { "CreateBannerView", "RequestBannerAd", "ShowBannerView" }, GoogleMobileAdsPlugin.Calls);
         Assert.Equal("Menu", Engine.scene);
     }

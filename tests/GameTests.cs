@@ -24,28 +24,28 @@ public class GameTests : Play
     public void J11_Options()
     {
         Load("Game");
-        Wait(0.02f);
+        Wait(Host.Step);
         var options = Find<OptionsMenu>();
         Assert.True(options.OptionsPanel.activeSelf);
         Assert.False(options.OptionsFrame.enabled);
         Assert.True(options.h0Toggle.isOn && options.h1Toggle.isOn && options.h2Toggle.isOn);
         options.h1Toggle.isOn = false;
         Press("OptionsMenu.ApplyAndPlay");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal(new[] { 1, 0, 1 }, new[] { "optimizationObj", "optimizationAI", "optimizationWater" }.Select(k => PlayerPrefs.GetInt(k)));
         options = Find<OptionsMenu>();
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal("Game", Engine.scene);
         Assert.False(options.OptionsPanel.activeSelf);
         Assert.True(options.OptionsFrame.enabled);
         Assert.False(options.h1Toggle.isOn);
         options.h1Toggle.isOn = true;
         Press("OptionsMenu.ToggleOptions");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.True(options.OptionsPanel.activeSelf);
         Assert.False(options.h1Toggle.isOn);
         Press("OptionsMenu.ApplyAndPlayPhase2");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal("GameFase2", Engine.scene);
     }
 
@@ -111,7 +111,7 @@ public class GameTests : Play
     public void J16_FollowCamera()
     {
         Load("Game");
-        Wait(0.02f);
+        Wait(Host.Step);
         Find<Player>().transform.rotation = Quaternion.Euler(0, 90, 0);
         Wait(4);
         Transform view = Camera.main.transform;
@@ -131,9 +131,9 @@ public class GameTests : Play
         Press("TurretControl.Fire");
         Assert.True(turret.TurretAudio.isPlaying);
         Assert.Same(turret.wHit, turret.TurretAudio.clip);
-        Wait(0.02f);
+        Wait(Host.Step);
         Press("TurretControl.Fire");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal(1, Count("Bullet"));
         Assert.Equal(1, BattleStats.hHit);
         Assert.Equal(0.5f, turret.FireButton.colors.normalColor.a);
@@ -160,9 +160,9 @@ public class GameTests : Play
         var turret = Find<TurretControl>();
         var player = Find<Player>();
         AI boat = Boat(2, 4);
-        Wait(0.02f);
+        Wait(Host.Step);
         player.power = 0.6f;
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal(Color.green, turret.btPower.color);
         Press("TurretControl.SpecialPower");
         Assert.Same(turret.pow03r, turret.TurretAudio.clip);
@@ -179,25 +179,25 @@ public class GameTests : Play
     {
         Load("Game");
         var player = Find<Player>();
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal(new[] { "100", "3", "2" }, new[] { player.LifeText.text, player.PotionText.text, player.BolhaText.text });
         Press("Player.SoltarBolha");
         Press("Player.SoltarBolha");
         Press("Player.SoltarBolha");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal(2, Count("Bolha"));
         Assert.Same(player.dropBolha, player.Sound.clip);
         Assert.Equal(0.5f, player.bolhaimg.color.a);
         Assert.Equal(1f, player.lifeimg.color.a);
         Press("Player.trocar");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.True(player.PersonalCamera.depth > player.SharedCamera.depth);
         Assert.True(player.alvo.enabled);
         Assert.Same(player.PersonalSprite, player.ViewButton.image.sprite);
         Press("Player.trocar");
         Player.vLife = 25;
         int blinks = 0;
-        for (int i = 0; i < 55; i++, Wait(0.02f)) blinks += player.TDead.enabled ? 1 : 0;
+        for (int i = 0; i < 55; i++, Wait(Host.Step)) blinks += player.TDead.enabled ? 1 : 0;
         Assert.Equal(2, blinks);
         Player.vLife = 0;
         Wait(1);
@@ -294,12 +294,12 @@ public class GameTests : Play
     {
         Load("Game");
         var player = Find<Player>();
-        Wait(0.02f);
+        Wait(Host.Step);
         Player.vLife = 21;
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal(3, player.bovLife);
         Player.vLife = 20;
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal(40, Player.vLife);
         Assert.Equal(2, player.bovLife);
         Assert.Same(player.useLife, player.Sound.clip);
@@ -321,7 +321,7 @@ public class GameTests : Play
         Load("Game");
         AI boat = Boat(type, 6);
         Spawn(Find<Player>().BolhaObj, 5.4f);
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal(life, boat.lifeBarco, 4);
         Assert.Equal(real, boat.RealLife);
     }

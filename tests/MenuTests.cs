@@ -8,7 +8,7 @@ public class MenuTests : Play
     static T Open<T>(string scene) where T : Object
     {
         Load(scene);
-        Wait(0.02f);
+        Wait(Host.Step);
         return Find<T>();
     }
 
@@ -22,12 +22,12 @@ public class MenuTests : Play
         Assert.Equal("Touch para iniciar", menu.Touch.text);
         Wait(1.02f);
         Assert.Equal("", menu.Touch.text);
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal("Touch para iniciar", menu.Touch.text);
         Wait(1.2f);
         Assert.Equal(1, menu.title.color.a, 1);
         Host.Tap(10, 10);
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.False(menu.TutorialPanel.activeSelf);
         Assert.True(menu.MainButtons.activeSelf && menu.EmblemPanel.activeSelf && menu.AmmoPanel.activeSelf && menu.Ads.activeSelf && menu.meCash.activeSelf);
         Assert.Equal(("", "jr_2", "jr"), (menu.Touch.text, menu.ShipAnimator.currentState, menu.Ship2Animator.currentState));
@@ -54,13 +54,13 @@ public class MenuTests : Play
         Press("MainMenu.xPBuff");
         Press("MainMenu.ToggleShop");
         Press("MainMenu.ShowUpgrade");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.False(menu.xpBuff0.activeSelf);
         Assert.Equal("shop_down", menu.aShop.currentState);
         Assert.True(menu.ShopPanel.activeSelf && menu.upgrade.activeSelf);
         Press("MainMenu.ToggleShop");
         Press("MainMenu.ShowUpgrade");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal("shop_up", menu.aShop.currentState);
         Assert.False(menu.upgrade.activeSelf);
         Press("MainMenu.StartGame");
@@ -70,7 +70,7 @@ public class MenuTests : Play
 
         Load("Menu");
         Press("MainMenu.Credits");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal("Credits", Engine.scene);
         Load("Menu");
         Press("MainMenu.ExitGame");
@@ -105,14 +105,14 @@ public class MenuTests : Play
         PlayerPrefs.SetInt("buff", 9);
         Advertisement.Result = ShowResult.Finished;
         Press("MainMenu.ShowAds");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal(9, PlayerPrefs.GetInt("buff"));
         Assert.Equal(5, PlayerPrefs.GetFloat("TimeBuff"), 3);
         Assert.Equal("90%", menu.BuffText.text);
         Assert.False(menu.Ads.activeSelf);
 
         PlayerPrefs.SetFloat("TimeBuff", 0);
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal(0, PlayerPrefs.GetInt("buff"));
         Assert.Equal("0%", menu.BuffText.text);
         Assert.True(menu.Ads.activeSelf);
@@ -130,10 +130,10 @@ public class MenuTests : Play
         Assert.Equal(40f / 500, level.bar.size);
         Assert.Equal(Color.blue, level.em0bTitleOutline.effectColor);
         Press("LevelDisplay.CloseStatusLevel");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.True(level.StatusPanel.activeSelf);
         Press("LevelDisplay.CloseStatusLevel");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.False(level.StatusPanel.activeSelf);
 
         PlayerPrefs.SetInt("lvl", 5);
@@ -152,15 +152,15 @@ public class MenuTests : Play
         Press("upgrade.SetActiveItem", 1);
         Assert.Equal("1", up.price.text);
         Press("upgrade._upgrade");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.True(up.PricePanel.activeSelf);
         Assert.Equal(("Defesa: 1", "2", "9", 0.25f), (up.DefText.text, up.price.text, up.MeCash.text, up.barDef.size));
         Press("upgrade.SetActiveItem", 2);
         Press("upgrade._upgrade");
-        Wait(0.02f);
+        Wait(Host.Step);
         Press("upgrade.SetActiveItem", 3);
         Press("upgrade._upgrade");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal(("Ataque: 1", "Velocidade: 1", "7"), (up.AttText.text, up.VelText.text, up.MeCash.text));
         Assert.Equal((1, 1, 1, 7), (PlayerPrefs.GetInt("def"), PlayerPrefs.GetInt("att"), PlayerPrefs.GetInt("vel"), PlayerPrefs.GetInt("cash")));
         Assert.Equal((0.25f, 0.25f), (up.barAtt.size, up.barVel.size));
@@ -179,7 +179,7 @@ public class MenuTests : Play
         Press("upgrade.SetActiveItem", 2);
         Assert.Equal("4", up.price.text);
         Press("upgrade._upgrade");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal((5, 3, 3), (PlayerPrefs.GetInt("def"), PlayerPrefs.GetInt("att"), PlayerPrefs.GetInt("cash")));
         Assert.Equal((1f, 0.5f, 0f), (up.barDef.size, up.barAtt.size, up.barVel.size));
     }
@@ -193,14 +193,14 @@ public class MenuTests : Play
         Assert.True(q.HelpPanel.activeSelf);
         Press("quest.ToggleHelp");
         Press("quest.Select", 0);
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.False(q.HelpPanel.activeSelf);
         Assert.True(q.btCole.activeSelf && q.XpLabel.enabled);
         Assert.Equal("+50xp", q.XpLabel.text);
         Assert.Equal((Color.white, q.aCompleted, q.OkColor), (q.QuestIncomplete[2].color, q.QuestIncomplete[0].color, q.QuestIncomplete[1].color));
         Assert.Equal((false, true, false), (q.QuestCompleted[0].enabled, q.QuestCompleted[1].enabled, q.QuestCompleted[2].enabled));
         Press("quest.colected");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal((50, 1), (PlayerPrefs.GetInt("xp"), PlayerPrefs.GetInt("QUEST_0")));
         Assert.Equal("coletado", q.XpLabel.text);
         Assert.True(q.QuestCompleted[0].enabled);
@@ -218,7 +218,7 @@ public class MenuTests : Play
         Press("quest.colected");
         Press("quest.Select", 3);
         Press("quest.colected");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal(150, PlayerPrefs.GetInt("xp"));
         Assert.False(PlayerPrefs.HasKey("QUEST_3"));
         Assert.Equal("+300xp", q.XpLabel.text);
@@ -228,16 +228,16 @@ public class MenuTests : Play
     public void J09_DiamondShop()
     {
         Load("Menu");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.True(SoomlaStore.Initialized);
         for (int id = 1; id <= 4; id++) Press("DiamondShop.BuyItem", id);
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal(0, PlayerPrefs.GetInt("cash"));
         Assert.False(PlayerPrefs.HasKey("xp"));
         Assert.DoesNotContain(Engine.Printed, line => line.Contains("Exception"));
         Market.PayNext();
         Press("DiamondShop.BuyItem", 4);
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal((965, 250), (PlayerPrefs.GetInt("cash"), PlayerPrefs.GetInt("xp")));
         Assert.Equal("965", Find<upgrade>().MeCash.text);
     }
@@ -249,29 +249,29 @@ public class MenuTests : Play
         var s = Open<s0menu>("h1z1");
         Assert.Equal("7", s.Cash.text);
         Press("s0menu.SelectNivel", 0);
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Same(s.imgfase0[0], s.fase0.sprite);
         Assert.True(s.btStart.activeSelf && s.fase001Outline.enabled && !s.fase002Outline.enabled);
         Assert.True(s.LevelLabels[0].enabled && !s.LevelLabels[1].enabled);
         Assert.Equal(0.504f, s.fase0.color.a, 4);
         Press("s0menu.StartFase");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.True(s.Difficulty.activeSelf);
         Press("s0menu.OcutDifficulty");
         Press("s0menu.Dificuldade", 2);
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.False(s.Difficulty.activeSelf);
         Assert.Equal(2, PlayerPrefs.GetInt("difficulty"));
         Assert.True(s.lding.activeSelf && !s.btStart.activeSelf);
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal("Game", Engine.scene);
 
         Load("h1z1");
         s = Find<s0menu>();
         Press("s0menu.Back");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.True(s.ldBack.activeSelf && !s.btBack.activeSelf);
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal("Menu", Engine.scene);
     }
 
@@ -297,17 +297,17 @@ public class MenuTests : Play
         PlayerPrefs.SetInt("cash", 15);
         var s = Open<s0menu>("h1z1");
         Press("s0menu.GunSelected", 0);
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.True(s.ShopPanel.activeSelf && s.info.activeSelf && s.buy.activeSelf && !s.equipe.activeSelf);
         Assert.Same(s.imgPerfil[0], s.perfil.sprite);
         Assert.Equal(("Impulsor", s.desciption[0], "10", "ShopItensLeft"), (s.NameGUN.text, s.DescriptionGUN.text, s.priceGUN.text, s.ShopAnimator.currentState));
         Press("s0menu.buyGUN");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal((0, 5), (PlayerPrefs.GetInt("GUN_0"), PlayerPrefs.GetInt("cash")));
         Assert.Equal(("comprado", "equipar", "5"), (s.priceGUN.text, s.equipeText.text, s.Cash.text));
         Assert.True(s.equipe.activeSelf && !s.buy.activeSelf);
         Press("s0menu.equipeGUN");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal((1, "equipado"), (PlayerPrefs.GetInt("GUN_0"), s.equipeText.text));
 
         Press("s0menu.GunSelected", 1);
@@ -315,7 +315,7 @@ public class MenuTests : Play
         Press("s0menu.buyGUN");
         Press("s0menu.equipeGUN");
         Press("s0menu.Close");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal((0, 1, 5), (PlayerPrefs.GetInt("GUN_0"), PlayerPrefs.GetInt("GUN_1"), PlayerPrefs.GetInt("cash")));
         Assert.Equal(("Mini Gun", "comprado", "equipado", "ShopItensRight"), (s.NameGUN.text, s.priceGUN.text, s.equipeText.text, s.ShopAnimator.currentState));
         Press("s0menu.equipeGUN");
@@ -330,7 +330,7 @@ public class MenuTests : Play
         var s = Open<s0menu>("h1z1");
         Press("s0menu.GunSelected", 0);
         Press("s0menu.buyGUN");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal("10", s.priceGUN.text);
         Assert.False(PlayerPrefs.HasKey("GUN_0"));
         Assert.Equal(9, PlayerPrefs.GetInt("cash"));

@@ -23,7 +23,7 @@ public class RoundTests : Play
     static BattleStats Results(int difficulty, int kills, int coled = 0, int hit = 0, int damage = 0, int errou = 0)
     {
         LoadGame(("difficulty", difficulty));
-        Wait(0.02f);
+        Wait(Host.Step);
         BattleStats.hKill = kills;
         BattleStats.hColed = coled;
         BattleStats.hHit = hit;
@@ -181,7 +181,7 @@ public class RoundTests : Play
         Place(r => r.BarcoLancha, 8);
         Wait(0.1f);
         Press("Info.ShowInfo");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.True(info.InfoPanel.activeSelf);
         Assert.Same(info.perfil[3], info.IconImage.sprite);
         Assert.Equal("Lancha", info.NameText.text);
@@ -190,7 +190,7 @@ public class RoundTests : Play
         Assert.Equal("Defesa: 240", info.DefenseText.text);
         Assert.Equal("Ataque: 8", info.AttackText.text);
         Press("Info.ShowInfo");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.False(info.InfoPanel.activeSelf);
     }
 
@@ -201,7 +201,7 @@ public class RoundTests : Play
         var arrival = Find<RespawnSkull>();
         var music = Find<ambient>();
         var sight = Find<TargetRaycast>();
-        Wait(0.02f);
+        Wait(Host.Step);
         BattleStats.hKill = 31;
         Wait(49.9f);
         Assert.Empty(Clones("Skull"));
@@ -246,7 +246,7 @@ public class RoundTests : Play
     {
         LoadGame(("GUN_0", 1), ("GUN_1", 1));
         var guns = Find<GunActivator>().Guns;
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.True(guns[0].activeSelf && guns[1].activeSelf);
         Wait(3.1f);
         Assert.Equal(0.5f, Clones("Bullet").Single().transform.position.x);
@@ -291,10 +291,10 @@ public class RoundTests : Play
         Assert.False(stats.CashPanel.activeSelf);
         Assert.Equal(System.DateTime.Now.Year.ToString(), stats._date.text.Split(' ').Last());
         Press("BattleStats.Novamente");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal("Game", Engine.scene);
         Press("BattleStats.Menu");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal("Menu", Engine.scene);
     }
 
@@ -315,7 +315,7 @@ public class RoundTests : Play
         Assert.False(tutorial.painelContinue.activeSelf);
         Assert.False(PlayerPrefs.HasKey("primeirajogada"));
         Press("welcome.slide");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Same(tutorial.slides[0], tutorial.slideImage.sprite);
         Assert.True(tutorial.painelContinue.activeSelf);
         Assert.Empty(Boats());
@@ -335,7 +335,7 @@ public class RoundTests : Play
         LoadGame(("optimizationObj", 1), ("optimizationAI", 0), ("difficulty", 1));
         var scenery = Find<Otimization>().obj;
         AI boat = Place(r => r.BarcoPapelao, 5);
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Null(GameObject.Find("Particles"));
         Assert.Null(GameObject.Find("HardScenery"));
         Wait(2.1f);
@@ -346,7 +346,7 @@ public class RoundTests : Play
         Assert.True(sound.Source.isPlaying && !sound.CanPlay);
         Assert.Same(sound.clip, sound.Source.clip);
         int effectFrames = 0;
-        for (int i = 0; i < 30; i++, Wait(0.02f)) effectFrames += Clones("PickupEffect").Length;
+        for (int i = 0; i < 30; i++, Wait(Host.Step)) effectFrames += Clones("PickupEffect").Length;
         Assert.Equal(1, effectFrames);
         Wait(0.6f);
         Assert.False(sound);
@@ -363,9 +363,9 @@ public class RoundTests : Play
         Load("h1z1");
         Press("s0menu.SelectNivel", 0);
         Press("s0menu.Dificuldade", 1);
-        Wait(0.02f);
+        Wait(Host.Step);
         Transform spinner = Find<loding>().transform;
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.InRange(spinner.eulerAngles.z, 358, 358.2f);
     }
 
@@ -428,7 +428,7 @@ public class RoundTests : Play
     public void NoWavesBeforeTutorialOrWhileBossIsOut()
     {
         LoadGame(("difficulty", 1));
-        Wait(0.02f);
+        Wait(Host.Step);
         BattleStats.hKill = 31;
         Wait(30);
         Assert.Empty(Boats());
